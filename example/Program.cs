@@ -27,7 +27,7 @@ public static class Program {
         var menu = Find<MainMenu>();
         if (int.TryParse(word, out int frames)) while (frames-- > 0) Engine.Frame();
         else if (menu != null && word is "StartGame" or "Instrucoes" or "Voltar" or "Exit") {
-            typeof(MainMenu).GetMethod(word).Invoke(menu, null);
+            Engine.Send(menu, word);
             Engine.Frame();
         }
         else Engine.Frame(word);
@@ -42,7 +42,7 @@ public static class Program {
         var scene = SceneManager.GetActiveScene().name;
         if (game == null) return scene;
         var over = game.GameOverText.activeSelf ? " | Game Over" : "";
-        var xs = string.Concat(Buildings().Select(b => b.transform.position.x.ToString(" 0.0")));
+        var xs = string.Concat(Buildings().Select(b => $" {b.transform.position.x:0.0}"));
         return $"{scene} | {game.ScoreText.text}{over} | player y {Find<Player>().transform.position.y:0.00} | buildings x{xs}";
     }
 

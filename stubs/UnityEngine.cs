@@ -134,7 +134,7 @@ public static class Engine {
     static bool Overlap(Collider2D a, Collider2D b, Func<Vector2, float> axis) =>
         MathF.Abs(axis(a.transform.position) + axis(a.offset) - axis(b.transform.position) - axis(b.offset)) < (axis(a.size) + axis(b.size)) / 2;
 
-    internal static void Send(Component c, string message, object other = null) {
+    public static void Send(Component c, string message, object other = null) {
         var m = c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         m?.Invoke(c, m.GetParameters().Length > 0 ? new[] { other } : null);
     }
