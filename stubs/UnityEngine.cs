@@ -1,4 +1,5 @@
 // A stand-in for the Unity engine: only the members that src/ calls, and a frame loop (Engine.Frame).
+#pragma warning disable CS0660, CS0661
 using System;
 using System.Collections.Generic;
 using System.Linq;
