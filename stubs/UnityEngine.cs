@@ -118,7 +118,7 @@ public static class Engine {
         var boxes = live.SelectMany(o => o.components.OfType<Collider2D>()).ToList();
         var now = new HashSet<(Collider2D, Collider2D)>();
         foreach (var a in boxes)
-            foreach (var b in boxes.Where(b => a.gameObject != b.gameObject && Overlap(a, b, v => v.x) && Overlap(a, b, v => v.y))) {
+            foreach (var b in boxes.Where(b => !ReferenceEquals(a.gameObject, b.gameObject) && Overlap(a, b, v => v.x) && Overlap(a, b, v => v.y))) {
                 if (!touching.Contains((a, b)))
                     foreach (var c in a.gameObject.components) Send(c, a.isTrigger || b.isTrigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", b);
                 now.Add((a, b));
