@@ -4,7 +4,6 @@ public class Obstacle : MonoBehaviour {
     public Vector2 velocity = new Vector2(-4, 0); 
 
     void Start () {
-        Rigidbody rb = GetComponent<Rigidbody>();
         GetComponent<Rigidbody2D>().velocity = velocity;
     }
 

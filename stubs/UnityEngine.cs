@@ -71,7 +71,6 @@ public class Component : Object {
 }
 
 public class MonoBehaviour : Component { }
-public class Rigidbody : Component { }
 public class Collider2D : Component { public Vector2 size, offset; public bool isTrigger; }
 
 public class Rigidbody2D : Component {
