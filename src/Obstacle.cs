@@ -12,7 +12,7 @@ public class Obstacle : MonoBehaviour {
     /// passed is counted.
     /// </summary>
     void OnTriggerEnter2D(Collider2D other) {
-        if ((other.GetComponent<Player>() as Player) != null) {
+        if (other.GetComponent<Player>() != null) {
             GameController.instance.GameScore();
         }
     }
